@@ -24,8 +24,6 @@ namespace UnityEngine
         internal static double clock;
         internal static int frame;
 
-        public static string ActiveScene { get; private set; }
-
         /// <summary>How many scenes have been loaded.</summary>
         public static int Loads { get; private set; }
 
@@ -72,7 +70,6 @@ namespace UnityEngine
             loading = true;
             try { builders[sceneName](); }
             finally { loading = false; }
-            ActiveScene = sceneName;
             Loads++;
             foreach (GameObject go in scene.ToList()) Arrive(go);
         }

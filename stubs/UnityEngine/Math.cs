@@ -19,8 +19,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     public struct Quaternion
@@ -102,8 +100,6 @@ namespace UnityEngine
             t = Math.Clamp(t, 0f, 1f);
             return new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
         }
-
-        public override string ToString() => $"RGBA({r:0.000}, {g:0.000}, {b:0.000}, {a:0.000})";
     }
 
     public struct Color32
@@ -117,12 +113,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random source = new System.Random();
+        static readonly System.Random source = new System.Random();
 
         /// <summary>A whole number from min up to, but not including, max.</summary>
         public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
-
-        /// <summary>Makes the draws repeatable, as Random.InitState does.</summary>
-        public static void InitState(int seed) => source = new System.Random(seed);
     }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => o is Object other ? this == other : o == null && !this;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
 
         /// <summary>Clones a GameObject, or a component's GameObject, with its components and children.</summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -200,7 +199,6 @@ namespace UnityEngine
             if (value) value.children.Add(this);
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public void Rotate(float xAngle, float yAngle, float zAngle) =>
