@@ -105,6 +105,7 @@ namespace UnityEngine
         {
             frame++;
             clock += Time.deltaTime;
+            scene.RemoveAll(go => go.destroyed);
             Input.mouseDown = tapPending;
             if (tapPending) UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject = tapTarget;
             tapPending = false;
