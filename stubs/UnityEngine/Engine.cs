@@ -97,7 +97,7 @@ namespace UnityEngine
         static void Send(GameObject go, string message, object arg)
         {
             foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
-                if (Find(mb, message) != null) Call(mb, message, arg);
+                Call(mb, message, arg);
         }
 
         /// <summary>Runs one frame: Start for new scripts, Update, then due Invokes and coroutines.</summary>
