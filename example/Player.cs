@@ -72,7 +72,9 @@ public class Player
         return null;
     }
 
-    /// <summary>The texts and panels on screen, and in GAME the tower's colours top down and the slider's.</summary>
+    static string Hex(Color c) => string.Concat(new[] { c.r, c.g, c.b }.Select(v => ((int)Math.Round(v * 255)).ToString("X2")));
+
+    /// <summary>The texts and panels on screen, in the main scene the track and its colours, and in GAME the tower's colours top down and the slider's.</summary>
     public string Show()
     {
         var lines = new List<string>
@@ -86,6 +88,10 @@ public class Player
             lines.Add(string.Format(CultureInfo.InvariantCulture, "track: slide {0}, {1:0.0} turns, camera height {2:0.0}, ball {3}",
                 c.slideIndex, c.gameCamera.totalRotation / 360, c.gameCamera.transform.position.y,
                 c.is_gameover ? "out" : c.is_rotating ? "rolling" : "waiting"));
+        ColorManager colors = UnityEngine.Object.FindObjectOfType<ColorManager>();
+        if (colors)
+            lines.Add("colours: sky " + Hex(colors.mycamera.backgroundColor) + ", slides " + Hex(colors.slideMaterial.GetColor("_FrontColor"))
+                + ", tower " + colors.cylinderMaterial.GetTexture("_MainTex")?.name);
         GAMEPLAY2 game = UnityEngine.Object.FindObjectOfType<GAMEPLAY2>();
         if (game)
         {

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's components and assets that the scripts set and read. Nothing is
 // drawn and there is no physics simulation: each keeps its values, and what a player would see or
-// hear (a sound, an animation trigger) is printed on standard output.
+// hear (a sound, an animation trigger, a push) is printed on standard output.
 using System;
 using System.Collections.Generic;
 
@@ -57,6 +57,7 @@ namespace UnityEngine
         /// <summary>An impulse changes the velocity at once by force over mass.</summary>
         public void AddForce(float x, float y, float z, ForceMode mode)
         {
+            Console.WriteLine("push: " + name + (x == 0 && z == 0 ? " up " + y : " " + x + " " + y + " " + z));
             if (mode == ForceMode.Impulse) velocity = velocity + new Vector3(x, y, z) * (1f / mass);
         }
     }
