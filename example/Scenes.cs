@@ -59,14 +59,7 @@ public static class Scenes
         return go;
     }
 
-    static Text Label(string name, GameObject parent, bool active = true)
-    {
-        var go = new GameObject(name, typeof(RectTransform));
-        go.transform.parent = parent.transform;
-        go.transform.localPosition = Vector3.zero;
-        go.SetActive(active);
-        return go.AddComponent<Text>();
-    }
+    static Text Label(string name, GameObject parent, bool active = true) => Ui(name, parent, 0, active).AddComponent<Text>();
 
     static AudioSource Sound(string name) => Obj(name).AddComponent<AudioSource>();
 
