@@ -12,7 +12,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Player
 {
-    const string Commands = "tap [TAG] | press METHOD [N] | hit TAG | enter TAG | floor ROW | wait SECONDS";
+    const string Commands = "tap [TAG] | press METHOD [N] | hit TAG | enter TAG | floor ROW | close | wait SECONDS";
 
     public Player(string scene)
     {
@@ -57,6 +57,9 @@ public class Player
                 GameObject cube = game && int.TryParse(arg, out int row) && row >= 0 && row < game.cubes3d.Length ? game.cubes3d[row] : null;
                 if (!cube) return "no cube in row " + arg;
                 Engine.Touch(cube, game.floor);
+                break;
+            case "close":
+                Heyzap.HZIncentivizedAd.Close();
                 break;
             case "wait":
                 if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) return "wait takes seconds";

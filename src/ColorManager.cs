@@ -104,8 +104,10 @@ public class ColorManager : PrideVex.Singleton<ColorManager>
         lastcolor = colorset;
 
         // Stops fades still running from a previous transition, so two coroutines never write the
-        // same colour at once; each new fade starts from whatever colour was current.
+        // same colour at once; each new fade starts from whatever colour was current. Its pending
+        // texture swap is cancelled too, so it can't cut into the new blend.
         StopAllCoroutines();
+        CancelInvoke("reset_shader");
 
         float myTime = 1.3f;
 
@@ -348,6 +350,7 @@ public class ColorManager : PrideVex.Singleton<ColorManager>
         lastcolor = colorset;
 
         StopAllCoroutines();
+        CancelInvoke("reset_shader");
 
         float myTime = 1.3f;
 

@@ -1700,6 +1700,13 @@ public class Container : MonoBehaviour
                     Invoke("giftopensound", 0.4f);
 
                 }
+                else if (adState.Equals("incentivized_result_user_canceled"))
+                {
+                    // No reward: the box goes and the start screen comes back.
+                    in_video_ad = false;
+                    VIDEOADREWARD.SetActive(false);
+                    videoadreward_end();
+                }
 
             };
 

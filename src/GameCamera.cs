@@ -37,14 +37,14 @@ public class GameCamera: MonoBehaviour
 			// Adding 180 places the camera on the far side of the ball's direction, looking back
 			// toward it.
 			angle = 180+Mathf.Atan2 (x, z)*180/3.1415927f;
-			transform.rotation = Quaternion.Euler (new Vector3 (12, angle, transform.rotation.z));
-			mylight.transform.rotation = Quaternion.Euler (new Vector3 (50, angle+330, mylight.transform.rotation.z));
+			transform.rotation = Quaternion.Euler (new Vector3 (12, angle, transform.rotation.eulerAngles.z));
+			mylight.transform.rotation = Quaternion.Euler (new Vector3 (50, angle+330, mylight.transform.rotation.eulerAngles.z));
 
 		float deltaRotation;
-		// Treats a jump past 300 degrees as a wrap across 0/360 and counts only the short way
-		// around.
-		if (angle>lastAngle && angle>300) {
-		deltaRotation = Mathf.Abs (angle - 360)+lastAngle;
+		// Treats a change of more than 180 degrees as a wrap across 0/360 and counts only the short
+		// way around.
+		if (Mathf.Abs (angle - lastAngle)>180) {
+		deltaRotation = 360-Mathf.Abs (angle - lastAngle);
 		} else {
 		deltaRotation = Mathf.Abs (angle - lastAngle);
 		}

@@ -1,6 +1,7 @@
 // Stand-in for Heyzap, an ad service that is not rebuilt: banners, interstitials and rewarded videos
 // print what the player would see. A shown video is watched to its end and, on the next frame,
-// reports "incentivized_result_complete" to the listener set at that time.
+// reports "incentivized_result_complete" to the listener set at that time; one the player closes
+// first reports "incentivized_result_user_canceled".
 using System;
 using UnityEngine;
 
@@ -36,7 +37,7 @@ namespace Heyzap
         public delegate void AdDisplayListener(string adState, string adTag);
 
         static AdDisplayListener listener;
-        static bool fetched;
+        static bool fetched, closed;
 
         public static void Fetch() => fetched = true;
 
@@ -46,12 +47,16 @@ namespace Heyzap
         {
             if (!fetched) return;
             Console.WriteLine("ads: rewarded video playing");
+            closed = false;
             Engine.Schedule(1, () =>
             {
-                Console.WriteLine("ads: rewarded video watched to the end");
-                listener?.Invoke("incentivized_result_complete", "");
+                Console.WriteLine(closed ? "ads: rewarded video closed before its end" : "ads: rewarded video watched to the end");
+                listener?.Invoke(closed ? "incentivized_result_user_canceled" : "incentivized_result_complete", "");
             });
         }
+
+        /// <summary>The player closes the video that is playing.</summary>
+        public static void Close() => closed = true;
 
         public static void SetDisplayListener(AdDisplayListener displayListener) => listener = displayListener;
     }

@@ -1,3 +1,4 @@
+using System;
 using PrideVex;
 using UnityEngine;
 using Xunit;
@@ -62,12 +63,20 @@ public class RuleTests : Play
         Start();
         GameCamera camera = C.gameCamera;
         Transform ball = C.BallContainer.transform;
-        ball.position = new Vector3(-0.0349f, 2f, -1f);
-        camera.ManualUpdate();
-        float before = camera.totalRotation;
-        ball.position = new Vector3(0.0349f, 2f, -1f);
-        camera.ManualUpdate();
-        Assert.Equal(4f, camera.totalRotation - before, 1);
+        float Turned(float from, float to)
+        {
+            float before = 0;
+            foreach (float angle in new[] { from, to })
+            {
+                before = camera.totalRotation;
+                ball.position = new Vector3(-MathF.Sin(angle * MathF.PI / 180), 2f, -MathF.Cos(angle * MathF.PI / 180));
+                camera.ManualUpdate();
+            }
+            return camera.totalRotation - before;
+        }
+        Assert.Equal(4f, Turned(2, 358), 1);
+        Assert.Equal(4f, Turned(358, 2), 1);
+        Assert.Equal(1f, Turned(310, 311), 1);
     }
 
     [Fact]
@@ -100,5 +109,21 @@ public class RuleTests : Play
         Do("tap", "press active_rotating", "hit debris", "wait 1");
         Assert.DoesNotContain("interstitial", Seen());
         Assert.False(Container.is_watched);
+    }
+
+    [Fact]
+    public void AClosedVideoGivesNothingAndTheStartScreenComesBack()
+    {
+        Start();
+        LoadUntil(5);
+        Do("tap VIDEOAD", "close");
+        Assert.Contains("ads: rewarded video closed before its end", Seen());
+        Container c = C;
+        Assert.Equal(0, c.gemscore);
+        Assert.False(c.in_video_ad);
+        Assert.False(c.GIFTBOX.activeSelf);
+        Assert.True(c.LOGO.activeSelf && c.GAMESTART_OVERLAYS.activeSelf);
+        Roll();
+        Assert.True(c.ball.activeSelf && c.is_rotating);
     }
 }
