@@ -290,7 +290,7 @@ public class Container : MonoBehaviour
 
         // Width over height, so portrait screens are below 1. For example, 1080x1920 gives 0.5625
         // and keeps the default layout, while 1536x2048 gives 0.75 and moves the texts.
-        float ScreenRatio= (float) Screen.width/ (float) Screen.height;
+        float ScreenRatio= (float) Screen.width/ Screen.height;
 
         if (ScreenRatio > 0.7f) // for wider screens, arrange in-game score text for better visibility
         {
@@ -620,7 +620,7 @@ public class Container : MonoBehaviour
     {
         // Classic slides are stacked 2 units apart going down. Slide n sits at y = -2n, so the
         // third slide (n = 2) sits at -4.
-        float prevSlideY = ((float)totalSlides * -2f);
+        float prevSlideY = (totalSlides * -2f);
 
         GameObject myslide;
         if (mymode == GameMode.Climb)
@@ -628,14 +628,14 @@ public class Container : MonoBehaviour
             // Climb slides go up by 1.2 per slide from -0.5. The first is created at 0.7 and the
             // third at 3.1.
             prevSlideY = jumpSlideStartY + (totalSlides + 1) * 1.2f;
-            myslide = Instantiate(jumpSlide, new Vector3(0, prevSlideY, 0), Quaternion.identity) as GameObject;
+            myslide = Instantiate(jumpSlide, new Vector3(0, prevSlideY, 0), Quaternion.identity);
             myslide.transform.parent = transform;
             myslide.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
             myslide.transform.localPosition = new Vector3(0f, prevSlideY, 0);
         }
         else
         {
-            myslide = Instantiate(slide, new Vector3(-1.275f, prevSlideY, 0), Quaternion.identity) as GameObject;
+            myslide = Instantiate(slide, new Vector3(-1.275f, prevSlideY, 0), Quaternion.identity);
             myslide.transform.parent = transform;
             myslide.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
             myslide.transform.localPosition = new Vector3(-1.275f, prevSlideY, 0);
@@ -763,7 +763,7 @@ public class Container : MonoBehaviour
                     // further -45°. For example, slot 4 gives -90°.
                     float myroattion = (newDebrisIndexOnSlide * -45) + 90;
 
-                    var cubedebris = Instantiate(debris, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                    var cubedebris = Instantiate(debris, new Vector3(0, 0, 0), Quaternion.identity);
                     cubedebris.transform.rotation = Quaternion.Euler(new Vector3(0, myroattion, 0));
                     cubedebris.transform.parent = myslide.transform;
 
@@ -799,7 +799,7 @@ public class Container : MonoBehaviour
 
                     // The scoring trigger sits on the obstacle's slot, so passing any obstacle
                     // scores a point through BallTrigger.
-                    var trigger = Instantiate(TRIGGER, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                    var trigger = Instantiate(TRIGGER, new Vector3(0, 0, 0), Quaternion.identity);
                     trigger.transform.rotation = Quaternion.Euler(new Vector3(0, myroattion, 0));
                     trigger.transform.parent = myslide.transform;
                     trigger.transform.localPosition = debrisPos[newDebrisIndexOnSlide];
@@ -825,7 +825,7 @@ public class Container : MonoBehaviour
                         // slides. That slide is about to be destroyed or already passed.
                         if (slides.IndexOf(gemslide) != 0 || totalSlides >= 5)
                         {
-                            var gem = Instantiate(gemset[Singleton<ColorManager>.Instance.colorset], new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                            var gem = Instantiate(gemset[Singleton<ColorManager>.Instance.colorset], new Vector3(0, 0, 0), Quaternion.identity);
                             gem.transform.rotation = Quaternion.Euler(new Vector3(0, myroattion + 45f, 0));
                             gem.transform.parent = gemslide.transform;
                             gem.transform.localPosition = new Vector3(debrisPos[gemdebril].x, debrisPos[gemdebril].y + 0.16f + debrisYposOffset, debrisPos[gemdebril].z);
@@ -877,7 +877,7 @@ public class Container : MonoBehaviour
                 gemcont.transform.localPosition = Vector3.zero;
                 gemcont.transform.localRotation = Quaternion.Euler(new Vector3(0, gem_rotation, 0));
 
-                var gem = Instantiate(gemset[Singleton<ColorManager>.Instance.colorset], new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                var gem = Instantiate(gemset[Singleton<ColorManager>.Instance.colorset], new Vector3(0, 0, 0), Quaternion.identity);
                 gem.transform.parent = gemcont.transform;
                 gem.transform.localPosition = new Vector3(1f, 0.675f, 0f);
             }
@@ -1035,7 +1035,7 @@ public class Container : MonoBehaviour
                 ball.SetActive(false);
                 is_gameover = true;
                 stars.worldVelocity = new Vector3(0, 0, 0);
-                GameObject boommy = Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity) as GameObject;
+                GameObject boommy = Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity);
 
                 if (is_sound_off != 1)
                     over.Play();
@@ -1063,7 +1063,7 @@ public class Container : MonoBehaviour
                 Destroy(ballRb);
                 ball.SetActive(false);
 
-                GameObject boommy = Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity) as GameObject;
+                GameObject boommy = Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity);
                 if (is_sound_off != 1)
                     over.Play();
 
@@ -1160,7 +1160,7 @@ public class Container : MonoBehaviour
             ball.SetActive(false);
             is_gameover = true;
             stars.worldVelocity = new Vector3(0, 0, 0);
-            GameObject boommy = Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity) as GameObject;
+            GameObject boommy = Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity);
             if (is_sound_off != 1)
                 over.Play();
 

@@ -232,7 +232,7 @@ public class GAMEPLAY2 : MonoBehaviour {
 			prelastcube = lastcube;
 			lastcube = cube_id;
 
-			GameObject newCube = Instantiate(cubesPrefabs3d[cube_id].gameObject, new Vector3(0,0,0), Quaternion.identity) as GameObject; 
+			GameObject newCube = Instantiate(cubesPrefabs3d[cube_id].gameObject, new Vector3(0,0,0), Quaternion.identity); 
 			// Rows are spaced two cube heights apart, e.g. row 0 at 1.2 and row 1 at 2.4, so they
 			// fall and settle onto one another.
 			newCube.transform.position = new Vector3(0,(i+1)*2*cube_height,0);
@@ -556,7 +556,7 @@ public class GAMEPLAY2 : MonoBehaviour {
 		for (; mlastcube == cube_id; cube_id = UnityEngine.Random.Range (0, 4)) {
 		}
 		mlastcube = cube_id;
-		GameObject moved_cube = Instantiate(cubesPrefabs3d[cube_id].gameObject, new Vector3(0,0,0), Quaternion.identity) as GameObject; 
+		GameObject moved_cube = Instantiate(cubesPrefabs3d[cube_id].gameObject, new Vector3(0,0,0), Quaternion.identity); 
 		CUBEVALUES moved_cube_value = moved_cube.GetComponent<CUBEVALUES> ();
 		// The slider is numbered one above the current top.
 		moved_cube_value.rownum = stack_size + 1;
@@ -635,7 +635,7 @@ public class GAMEPLAY2 : MonoBehaviour {
 		prelastcube = lastcube;
 		lastcube = cube_id;
 
-		GameObject newCube = Instantiate(cubesPrefabs3d[cube_id].gameObject, new Vector3(0,0,0), Quaternion.identity) as GameObject; 
+		GameObject newCube = Instantiate(cubesPrefabs3d[cube_id].gameObject, new Vector3(0,0,0), Quaternion.identity); 
 		newCube.transform.position = Start_Point.transform.position;
 		CUBEVALUES myCube = newCube.GetComponent<CUBEVALUES>();
 		myCube.rownum = stack_size;
@@ -685,7 +685,7 @@ public class GAMEPLAY2 : MonoBehaviour {
 					prelastcube = lastcube;
 					lastcube = cube_id;
 
-					GameObject newCube = Instantiate (cubesPrefabs3d [cube_id].gameObject, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject; 
+					GameObject newCube = Instantiate (cubesPrefabs3d [cube_id].gameObject, new Vector3 (0, 0, 0), Quaternion.identity); 
 					newCube.transform.position = new Vector3 (Start_Point.transform.position.x, Start_Point.transform.position.y + i, Start_Point.transform.position.z);
 					Rigidbody rd = newCube.GetComponent<Rigidbody> ();
 					// Each new cube is locked to the vertical axis without rotation while it falls
