@@ -297,12 +297,11 @@ public class ColorManager : PrideVex.Singleton<ColorManager>
     {
         hex = hex.Replace("0x", string.Empty);
         hex = hex.Replace("#", string.Empty);
-        byte a = byte.Parse(hex.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
-        byte b = byte.Parse(hex.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
-        byte c = byte.Parse(hex.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
-        byte d = byte.Parse(hex.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
-        Color color = new Color32(a, b, c, d);
-        return color;
+        byte r = byte.Parse(hex.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
+        byte g = byte.Parse(hex.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
+        byte b = byte.Parse(hex.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
+        byte a = byte.Parse(hex.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
+        return new Color32(r, g, b, a);
     }
 
     /// <summary>
@@ -377,10 +376,6 @@ public class ColorManager : PrideVex.Singleton<ColorManager>
     public class TextureList
     {
         public Texture[] mytextures;
-        public TextureList()
-        {
-            
-        }
     }
 
 }

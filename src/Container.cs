@@ -1035,7 +1035,7 @@ public class Container : MonoBehaviour
                 ball.SetActive(false);
                 is_gameover = true;
                 stars.worldVelocity = new Vector3(0, 0, 0);
-                GameObject boommy = Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity);
+                Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity);
 
                 if (is_sound_off != 1)
                     over.Play();
@@ -1063,7 +1063,7 @@ public class Container : MonoBehaviour
                 Destroy(ballRb);
                 ball.SetActive(false);
 
-                GameObject boommy = Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity);
+                Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity);
                 if (is_sound_off != 1)
                     over.Play();
 
@@ -1130,7 +1130,6 @@ public class Container : MonoBehaviour
             // new slide advances it.
             if (col.gameObject != activeSlide)
             {
-                int pretotalslides = totalSlides;
                 activeSlide.tag = "slide_passed";
                 activeSlide = col.gameObject;
 
@@ -1160,7 +1159,7 @@ public class Container : MonoBehaviour
             ball.SetActive(false);
             is_gameover = true;
             stars.worldVelocity = new Vector3(0, 0, 0);
-            GameObject boommy = Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity);
+            Instantiate(boom, new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z), Quaternion.identity);
             if (is_sound_off != 1)
                 over.Play();
 

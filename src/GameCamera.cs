@@ -25,7 +25,6 @@ public class GameCamera: MonoBehaviour
 		public void ManualUpdate () 
 		{
 		float dx = ball.transform.position.x;
-		float dy = ball.transform.position.y;
 		float dz = ball.transform.position.z;
 
 		// Scales the ball's horizontal direction to radius 10, e.g. (3, 4) becomes (6, 8); a ball
