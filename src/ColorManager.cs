@@ -56,14 +56,14 @@ public class ColorManager : PrideVex.Singleton<ColorManager>
     }
 
     /// <summary>
-    /// Copies six textures from texturearray[temp] into textures, so each palette index 0-5 gets a
-    /// tower texture from the chosen set; both arrays need at least six entries.
+    /// Copies six textures from texturearray[textureset] into textures, so each palette index 0-5
+    /// gets a tower texture from the chosen set; both arrays need at least six entries.
     /// </summary>
-    public void TextureInitialize(int temp)
+    public void TextureInitialize(int textureset)
     {
         for (int i = 0; i < 6; i++)
         {
-            textures[i] = texturearray[temp].mytextures[i];
+            textures[i] = texturearray[textureset].mytextures[i];
         }
     }
 

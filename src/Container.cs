@@ -761,10 +761,10 @@ public class Container : MonoBehaviour
 
                     // Objects face along the spiral. Slot 0 turns 90° and each slot turns a
                     // further -45°. For example, slot 4 gives -90°.
-                    float myroattion = (newDebrisIndexOnSlide * -45) + 90;
+                    float myrotation = (newDebrisIndexOnSlide * -45) + 90;
 
                     var cubedebris = Instantiate(debris, new Vector3(0, 0, 0), Quaternion.identity);
-                    cubedebris.transform.rotation = Quaternion.Euler(new Vector3(0, myroattion, 0));
+                    cubedebris.transform.rotation = Quaternion.Euler(new Vector3(0, myrotation, 0));
                     cubedebris.transform.parent = myslide.transform;
 
 
@@ -800,7 +800,7 @@ public class Container : MonoBehaviour
                     // The scoring trigger sits on the obstacle's slot, so passing any obstacle
                     // scores a point through BallTrigger.
                     var trigger = Instantiate(TRIGGER, new Vector3(0, 0, 0), Quaternion.identity);
-                    trigger.transform.rotation = Quaternion.Euler(new Vector3(0, myroattion, 0));
+                    trigger.transform.rotation = Quaternion.Euler(new Vector3(0, myrotation, 0));
                     trigger.transform.parent = myslide.transform;
                     trigger.transform.localPosition = debrisPos[newDebrisIndexOnSlide];
 
@@ -808,14 +808,14 @@ public class Container : MonoBehaviour
                     if (randomInt > 5)
                     {
 
-                        int gemdebril = newDebrisIndexOnSlide - 3;
+                        int gemIndexOnSlide = newDebrisIndexOnSlide - 3;
                         GameObject gemslide = myslide;
                         // When three slots back falls before slot 0, the gem goes on the previous
                         // slide. That slide is still the list's last entry, because this slide is
                         // only added at the end of CreateSlide.
-                        if (gemdebril < 0)
+                        if (gemIndexOnSlide < 0)
                         {
-                            gemdebril = gemdebril + 8;
+                            gemIndexOnSlide = gemIndexOnSlide + 8;
                             // This needs at least one earlier slide in the list. The totalSlides >
                             // 0 check above ensures that.
                             gemslide = slides[slides.Count - 1] as GameObject;
@@ -826,9 +826,9 @@ public class Container : MonoBehaviour
                         if (slides.IndexOf(gemslide) != 0 || totalSlides >= 5)
                         {
                             var gem = Instantiate(gemset[Singleton<ColorManager>.Instance.colorset], new Vector3(0, 0, 0), Quaternion.identity);
-                            gem.transform.rotation = Quaternion.Euler(new Vector3(0, myroattion + 45f, 0));
+                            gem.transform.rotation = Quaternion.Euler(new Vector3(0, myrotation + 45f, 0));
                             gem.transform.parent = gemslide.transform;
-                            gem.transform.localPosition = new Vector3(debrisPos[gemdebril].x, debrisPos[gemdebril].y + 0.16f + debrisYposOffset, debrisPos[gemdebril].z);
+                            gem.transform.localPosition = new Vector3(debrisPos[gemIndexOnSlide].x, debrisPos[gemIndexOnSlide].y + 0.16f + debrisYposOffset, debrisPos[gemIndexOnSlide].z);
                         }
 
 
@@ -2386,46 +2386,46 @@ public class Container : MonoBehaviour
     /// The delay gives the opened social page time to come up before the unlock shows. The saved
     /// flag is written before this runs.
     /// </summary>
-    IEnumerator socialunlock(int temp, float delaytime) // unlocking something
+    IEnumerator socialunlock(int ballindex, float delaytime) // unlocking something
     {
         yield return new WaitForSeconds(delaytime);
-        is_unlocked[temp] = 1;
+        is_unlocked[ballindex] = 1;
         checklockers[characterid].SetActive(false);
-        characterid = temp;
+        characterid = ballindex;
 
-        lockers[temp].SetActive(false); //ALWAYS TURN OFF
+        lockers[ballindex].SetActive(false); //ALWAYS TURN OFF
         checklockers[characterid].SetActive(true);
         if (is_sound_off != 1)
             start.Play();
         is_something_unlocked = true;
     }
 
-    public void unlockball(int temp) // ball unlock
+    public void unlockball(int ballindex) // ball unlock
     {
         // Balls 1 and 2 are unlocked by opening the social pages and cost no gems.
-        if (temp == 1)
+        if (ballindex == 1)
         {
             //share unlock
             PlayerPrefs.SetInt("is_unlocked1", 1);
             PlayerPrefs.Save();
             likefacebook();
-            StartCoroutine(socialunlock(temp, 0.5f));
+            StartCoroutine(socialunlock(ballindex, 0.5f));
 
 
         }
-        else if (temp == 2)
+        else if (ballindex == 2)
         {
             // tweetunlock
             PlayerPrefs.SetInt("is_unlocked2", 1);
             PlayerPrefs.Save();
             liketwitter();
-            StartCoroutine(socialunlock(temp, 0.5f));
+            StartCoroutine(socialunlock(ballindex, 0.5f));
 
         }
         else if (gemscore >= gemunlockamount) // gem cost unlock
         {
             //try unlocked
-            is_unlocked[temp] = 1;
+            is_unlocked[ballindex] = 1;
             // All flags are written but not saved here. PlayerPrefs.Save happens in Reload, which
             // LoadOverlays calls because is_something_unlocked is set.
             PlayerPrefs.SetInt("is_unlocked1", is_unlocked[1]);
@@ -2445,9 +2445,9 @@ public class Container : MonoBehaviour
             PlayerPrefs.SetInt("is_unlocked15", is_unlocked[15]);
 
             checklockers[characterid].SetActive(false);
-            characterid = temp;
+            characterid = ballindex;
 
-            lockers[temp].SetActive(false); //ALWAYS TURN OFF
+            lockers[ballindex].SetActive(false); //ALWAYS TURN OFF
             checklockers[characterid].SetActive(true);
 
             // Gems are only taken after the check above, so the count never drops below 0 here.
@@ -2469,12 +2469,12 @@ public class Container : MonoBehaviour
 
     }
 
-    public void unlocktexture(int temp)
+    public void unlocktexture(int textureindex)
     {
         if (gemscore >= gemunlockamount) // gem cost unlock
         {
             //try unlocked
-            is_unlocked_texture[temp] = 1;
+            is_unlocked_texture[textureindex] = 1;
             PlayerPrefs.SetInt("is_unlocked_texture1", is_unlocked_texture[1]);
             PlayerPrefs.SetInt("is_unlocked_texture2", is_unlocked_texture[2]);
             PlayerPrefs.SetInt("is_unlocked_texture3", is_unlocked_texture[3]);
@@ -2484,9 +2484,9 @@ public class Container : MonoBehaviour
             PlayerPrefs.SetInt("is_unlocked_texture7", is_unlocked_texture[7]);
 
             texturechecklockers[textureid].SetActive(false);
-            textureid = temp;
+            textureid = textureindex;
 
-            texturelockers[temp].SetActive(false); //ALWAYS TURN OFF
+            texturelockers[textureindex].SetActive(false); //ALWAYS TURN OFF
             texturechecklockers[textureid].SetActive(true);
 
             gemscore = gemscore - gemunlockamount;

@@ -159,11 +159,11 @@ public class GAMEPLAY2 : MonoBehaviour {
 
 			// Row 0 is skipped only while stack_bottom is 0; otherwise the loop starts at
 			// stack_bottom itself, whose own row is then excused by the rownum check below.
-			int cont1 = stack_bottom + 1;
+			int first_row = stack_bottom + 1;
 			if (stack_bottom != 0) {
-				cont1 = cont1 - 1;
+				first_row = first_row - 1;
 			}
-			for (int i = cont1; i < stack_size+1; i++) {
+			for (int i = first_row; i < stack_size+1; i++) {
 				CUBEVALUES cv = cubes3d [i].GetComponent<CUBEVALUES> ();
 				// A cube touching the floor ends the game unless it is the bottom row, which is
 				// expected to rest on the floor.
