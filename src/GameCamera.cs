@@ -35,7 +35,7 @@ public class GameCamera: MonoBehaviour
 		if (container.is_gameover==false){
 			// Adding 180 places the camera on the far side of the ball's direction, looking back
 			// toward it.
-			angle = 180+Mathf.Atan2 (x, z)*180/3.1415927f;
+			angle = 180+Mathf.Atan2 (x, z)*180/Mathf.PI;
 			transform.rotation = Quaternion.Euler (new Vector3 (12, angle, transform.rotation.eulerAngles.z));
 			mylight.transform.rotation = Quaternion.Euler (new Vector3 (50, angle+330, mylight.transform.rotation.eulerAngles.z));
 
